@@ -72,7 +72,7 @@ public class ChangeColorUI : Panel
 
     public void OnClickCancel()
     {
-
+        UIController.Instance.DisableScene(Panel_ID.UI_ChangeColor);
     }
 
     private void OnDisable()

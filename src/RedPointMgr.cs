@@ -18,6 +18,10 @@ public class RedPointMgr : MonoBehaviour
         Instance = this;
     }
 
+    void Start() {
+        UpdateRedPoints();
+    }
+
 
 
 

@@ -1,0 +1,4 @@
+public class DecorationManager : SingletonMono<DecorationManager>
+{
+    public int CurrentWorldIndex;
+}

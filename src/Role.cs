@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Role : MonoBehaviour
+{
+    public void PlayUIAnim(string animName, bool loop)
+    {
+        GetComponent<Animator>().Play(animName);
+    }
+}

@@ -1,0 +1,8 @@
+public class RoleMgr : SingletonMono<RoleMgr>
+{
+    public void Switch2Role(int id)
+    {
+        SaveData.playerData.RecentUsingCostumeId = id;
+        SaveData.Save();
+    }
+}
