@@ -157,6 +157,7 @@ public static class Scenes
         Build.Set(changeColor, "container", container.transform);
         Build.Set(changeColor, "colors", colors.transform);
         var brush = Build.Child<Brush>(ui.transform, "Brush");
+        brush.gameObject.AddComponent<Image>().sprite = Resources.Load<Sprite>("brush");
         brush.gameObject.SetActive(false);
         Build.Set(changeColor, "brush", brush);
         Build.UI<ChangeColorUI>(panel);

@@ -136,6 +136,7 @@ public class JobTests : Play
     {
         Do("open Query", "click OnClickNo", "brush 0 0");
         int own = (int)Board[0, 0];
+        Assert.Contains("Brush <brush>", screen);
         Assert.DoesNotContain($"[OnClickColor {own}]", screen);
         Assert.Contains($"[OnClickColor {(own + 1) % 5}]", screen);
         Assert.DoesNotContain("[OnClickCancel]", Do("click OnClickCancel"));
