@@ -151,7 +151,7 @@ namespace DG.Tweening
             });
         }
 
-        public static Tween DOShakeRotation(this Transform target, float duration, float strength = 90, int vibrato = 10, float randomness = 90)
+        public static Tween DOShakeRotation(this Transform target, float duration, float strength, int vibrato, float randomness)
         {
             var from = Vector3.zero;
             return DOTween.Play(new Tween
