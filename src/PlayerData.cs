@@ -128,6 +128,11 @@ public class PlayerData
         return Unlock(GetData(cups, id));
     }
 
+    public bool UnlockPet(int id)
+    {
+        return Unlock(GetData(pets, id));
+    }
+
     private static IRewardSaveData GetData(List<IRewardSaveData> list, int id)
     {
         var data = list.Find(d => d.Id == id);

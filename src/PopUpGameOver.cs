@@ -70,9 +70,7 @@ public class PopUpGameOver : PopupWindowContainer {
         skinProfitCoin.text = string.Format("+{0}", settlement.skinCoin);
 
         totalCoin.text = string.Format("+{0}", realGameCoin);
-        // The label always shows double the total, while the coins actually added use the remote
-        // LevelRewardMultiplier, so the two match only when that setting is 2.
-        adCoin.text = string.Format("+{0}", realGameCoin*2);
+        adCoin.text = string.Format("+{0}", realGameCoin * RemoteSettingHandler.GetRemoteSettingINT("LevelRewardMultiplier", ScriptableSingleton<GameConfig>.Instance.LevelRewardMultiplier));
 
 
         GameObject a = Instantiate(ScriptableSingleton<RoleSets>.Instance.GetRoleConfig(SaveData.playerData.RecentUsingCostumeId).uiPrefab, RoleParent);
@@ -121,7 +119,7 @@ public class PopUpGameOver : PopupWindowContainer {
             claimed = true;
             SaveData.playerData.AddCoin(realGameCoin * RemoteSettingHandler.GetRemoteSettingINT("LevelRewardMultiplier", ScriptableSingleton<GameConfig>.Instance.LevelRewardMultiplier));
             coinEffect.gameObject.SetActive(true);
-            totalCoin.Rolling2(realGameCoin * 2, 2f, () =>
+            totalCoin.Rolling2(realGameCoin * RemoteSettingHandler.GetRemoteSettingINT("LevelRewardMultiplier", ScriptableSingleton<GameConfig>.Instance.LevelRewardMultiplier), 2f, () =>
             {
                 Popup.Hide();
             });
@@ -154,7 +152,7 @@ public class PopUpGameOver : PopupWindowContainer {
         claimed = true;
         SaveData.playerData.AddCoin(realGameCoin * RemoteSettingHandler.GetRemoteSettingINT("LevelRewardMultiplier", ScriptableSingleton<GameConfig>.Instance.LevelRewardMultiplier));
         coinEffect.gameObject.SetActive(true);
-        totalCoin.Rolling2(realGameCoin * 2, 2f, () =>
+        totalCoin.Rolling2(realGameCoin * RemoteSettingHandler.GetRemoteSettingINT("LevelRewardMultiplier", ScriptableSingleton<GameConfig>.Instance.LevelRewardMultiplier), 2f, () =>
         {
             Popup.Hide();
         });

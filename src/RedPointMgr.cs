@@ -86,8 +86,7 @@ public class RedPointMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// The result comes only from the last config that is not null, so when a2 exists, a's check is
-    /// overwritten.
+    /// True when either deco's next level can be paid for.
     /// </summary>
     bool canUpgrade() {
         if (SaveData.playerData.IfMaxLevel(DecorationManager.Instance.CurrentWorldIndex)) return false;
@@ -116,10 +115,10 @@ public class RedPointMgr : MonoBehaviour
 
         if (a2 != null) {
             if (a2.unlockType == UnlockType.gem) {
-                can = a2.Cost < SaveData.playerData.Gem;
+                can |= a2.Cost < SaveData.playerData.Gem;
             }
             else if (a2.unlockType == UnlockType.coin) {
-                can = a2.Cost < SaveData.playerData.Coin;
+                can |= a2.Cost < SaveData.playerData.Coin;
             }
             else if(a2.unlockType == UnlockType.ad) {
                 can = true;

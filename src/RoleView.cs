@@ -163,8 +163,9 @@ public class RoleView : IFancyScrollView
                         proceed.value = (float)SaveData.playerData.SignInGameTimes / choose.cost;
                         proceedText.text = string.Format("{0}/{1}", SaveData.playerData.SignInGameTimes, choose.cost);
                         break;                    
-                    // Box roles leave the text unchanged from the previous selection.
+                    // Box roles are won from a box, so there is nothing to pay here.
                     case UnlockType.Box:
+                        chooseBtn.gameObject.SetActive(false);
                         break;
                     default:
                         btnIcon.gameObject.SetActive(false);

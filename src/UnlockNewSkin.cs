@@ -81,14 +81,17 @@ public class UnlockNewSkin : PopupWindowContainer
         AudioPlayer.instance.Play(ScriptableSingleton<AudioSources>.Instance.clickBtn);
         if (Mediation.IsRewardVideoVisible(Mediation.ad_skin)) {
             if (config.GetType() == typeof(CupConfig)) {
-                // The red dot is cleared only when the unlock reports success; pets never clear it
-                // here.
+                // The red dot is cleared only when the unlock reports success.
                 if (SaveData.playerData.UnlockCup(config.Id)) {
                     RedPointMgr.Instance.RemoveId(RedPointMgr.cupId, config.Id);
                 }
             }else if(config.GetType() == typeof(RoleConfig)) {
                 if (SaveData.playerData.UnlockRoleCostume(config.Id)) {
                     RedPointMgr.Instance.RemoveId(RedPointMgr.roleId, config.Id);
+                }
+            }else if(config.GetType() == typeof(PetConfig)) {
+                if (SaveData.playerData.UnlockPet(config.Id)) {
+                    RedPointMgr.Instance.RemoveId(RedPointMgr.petId, config.Id);
                 }
             }
             closeBtn.SetActive(true);
@@ -106,6 +109,10 @@ public class UnlockNewSkin : PopupWindowContainer
         }else if (config.GetType() == typeof(RoleConfig)) {
             if (SaveData.playerData.UnlockRoleCostume(config.Id)) {
                 RedPointMgr.Instance.RemoveId(RedPointMgr.roleId, config.Id);
+            }
+        }else if (config.GetType() == typeof(PetConfig)) {
+            if (SaveData.playerData.UnlockPet(config.Id)) {
+                RedPointMgr.Instance.RemoveId(RedPointMgr.petId, config.Id);
             }
         }
         closeBtn.SetActive(true);

@@ -78,6 +78,7 @@ public class JobTests : Play
         Do("click Hide", "open NewCup 1");
         Assert.Contains("UnlockNewCup/info: info::银质奖杯", screen);
         Assert.Contains("Cup/proceed: 1/3", Do("click OnClickAdGet"));
+        Assert.Contains("Pet/proceed: 1/2", Do("click Hide", "open NewSkin pet 1", "click OnClickAdGet"));
     }
 
     [Fact]
