@@ -117,10 +117,10 @@ public static class Host
         if (PopstarLogic.Instance != null)
         {
             var board = PopstarLogic.Instance.board;
-            for (int row = 9; row >= 0; row--)
+            for (int row = PopstarLogic.Size - 1; row >= 0; row--)
             {
                 sb.Append(row).Append(' ');
-                for (int col = 0; col < 10; col++) sb.Append(board[row, col] is BlockColor c ? ((int)c).ToString() : ".");
+                for (int col = 0; col < PopstarLogic.Size; col++) sb.Append(board[row, col] is BlockColor c ? ((int)c).ToString() : ".");
                 sb.AppendLine();
             }
             sb.AppendLine("score " + GameLogic.Instance.GameScore());

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>One test a job of the Start issue, through the host's commands.</summary>
+/// <summary>One test for each thing a player does, through the host's commands.</summary>
 public class JobTests : Play
 {
     [Fact]

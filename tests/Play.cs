@@ -35,13 +35,13 @@ public abstract class Play
     /// <summary>A block with (alone false) or without (alone true) a same-coloured neighbour.</summary>
     protected static (int row, int column)? Find(bool alone)
     {
-        for (int r = 0; r < 10; r++)
+        for (int r = 0; r < PopstarLogic.Size; r++)
         {
-            for (int c = 0; c < 10; c++)
+            for (int c = 0; c < PopstarLogic.Size; c++)
             {
                 if (Board[r, c] == null) continue;
                 bool pair = new[] { (r + 1, c), (r - 1, c), (r, c + 1), (r, c - 1) }
-                    .Any(n => n.Item1 >= 0 && n.Item1 < 10 && n.Item2 >= 0 && n.Item2 < 10 && Board[n.Item1, n.Item2] == Board[r, c]);
+                    .Any(n => n.Item1 >= 0 && n.Item1 < PopstarLogic.Size && n.Item2 >= 0 && n.Item2 < PopstarLogic.Size && Board[n.Item1, n.Item2] == Board[r, c]);
                 if (pair != alone) return (r, c);
             }
         }

@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>The rules the jobs rest on.</summary>
+/// <summary>The rules that play rests on.</summary>
 public class RuleTests : Play
 {
     [Fact]
@@ -74,9 +74,9 @@ public class RuleTests : Play
     {
         Do("open Query", "click OnClickNo");
         var board = Board;
-        for (int r = 0; r < 10; r++)
+        for (int r = 0; r < PopstarLogic.Size; r++)
         {
-            for (int c = 0; c < 10; c++) board[r, c] = r > 1 && c == 0 ? null : (BlockColor)((r + c) % 5);
+            for (int c = 0; c < PopstarLogic.Size; c++) board[r, c] = r > 1 && c == 0 ? null : (BlockColor)((r + c) % 5);
         }
         board[1, 0] = board[0, 0];
         board[4, 1] = board[3, 1];
