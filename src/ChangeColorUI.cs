@@ -66,7 +66,7 @@ public class ChangeColorUI : Panel
         Vector2 uiloc;
         // Converts the world position to the parent's local space so the panel sits over the
         // block.
-        Helper.WorldPoint2RectLocalPoit(pos, Camera.main, container.parent.GetComponent<RectTransform>(), out uiloc);
+        Helper.WorldPoint2RectLocalPoint(pos, Camera.main, container.parent.GetComponent<RectTransform>(), out uiloc);
         container.localPosition = uiloc;
     }
 

@@ -7,7 +7,7 @@ public static class Helper
         return Random.Range(min, max);
     }
 
-    public static void WorldPoint2RectLocalPoit(Vector2 worldPoint, Camera cam, RectTransform rect, out Vector2 localPoint)
+    public static void WorldPoint2RectLocalPoint(Vector2 worldPoint, Camera cam, RectTransform rect, out Vector2 localPoint)
     {
         Vector2 screenPoint = cam.WorldToScreenPoint(worldPoint);
         RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, screenPoint, null, out localPoint);

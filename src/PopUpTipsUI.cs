@@ -22,7 +22,6 @@ public class PopUpTipsUI : MonoBehaviour {
         // Uses the first clip in the controller as the "on" clip, so its length adds to how long
         // each tip stays on screen.
         onAnim = m_anim.runtimeAnimatorController.animationClips[0];
-        float a = onAnim.length;
 
     }
 
