@@ -73,10 +73,10 @@ public class PopUpGameOver : PopupWindowContainer {
         adCoin.text = string.Format("+{0}", realGameCoin * RemoteSettingHandler.GetRemoteSettingINT("LevelRewardMultiplier", ScriptableSingleton<GameConfig>.Instance.LevelRewardMultiplier));
 
 
-        GameObject a = Instantiate(ScriptableSingleton<RoleSets>.Instance.GetRoleConfig(SaveData.playerData.RecentUsingCostumeId).uiPrefab, RoleParent);
-        a.GetComponent<RectTransform>().anchoredPosition = Vector3.zero;
-        a.GetComponent<Role>().PlayUIAnim("Idle_Success", true);
-        a.transform.DOScale(1,1f).SetEase(Ease.InOutBack);
+        GameObject role = Instantiate(ScriptableSingleton<RoleSets>.Instance.GetRoleConfig(SaveData.playerData.RecentUsingCostumeId).uiPrefab, RoleParent);
+        role.GetComponent<RectTransform>().anchoredPosition = Vector3.zero;
+        role.GetComponent<Role>().PlayUIAnim("Idle_Success", true);
+        role.transform.DOScale(1,1f).SetEase(Ease.InOutBack);
 
         StartCoroutine(ShowNext());
 

@@ -32,12 +32,12 @@ public class PopupTips : MonoBehaviour {
     /// now at the same index, is not skipped.
     /// </summary>
     void Update() {
-        int a = popupTipsPool.Count;
-        for (int i = 0; i < a; i++) {
+        int count = popupTipsPool.Count;
+        for (int i = 0; i < count; i++) {
             if (popupTipsPool[i].IsHide) {
                 Kill(popupTipsPool[i], i);
                 i--;
-                a--;
+                count--;
                 continue;
             }
             popupTipsPool[i].m_Update(Time.deltaTime);
@@ -56,10 +56,10 @@ public class PopupTips : MonoBehaviour {
     public static void Show(PoptipsParam _param) {
         GameObject obj = ObjectPoolMgr.Instance.Alloc("GameTips/" + _param.poptipsName, Vector3.zero, Quaternion.identity, PopupWindowUI.instance.transform, false, 0);
         obj.SetActive(false);
-        PopUpTipsUI tmp = obj.GetComponent<PopUpTipsUI>();
-        tmp.Init(_param);
+        PopUpTipsUI tips = obj.GetComponent<PopUpTipsUI>();
+        tips.Init(_param);
         // Instance must be set by Awake before any tip is shown, otherwise this line fails.
-        Instance.popupTipsPool.Add(tmp);
+        Instance.popupTipsPool.Add(tips);
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ public class PopupTips : MonoBehaviour {
         popupTipsPool.RemoveAt(index);
     }
     public void KillAll() {
-        for (int i = 0, a = popupTipsPool.Count; i < a; i++) {
+        for (int i = 0, count = popupTipsPool.Count; i < count; i++) {
             ObjectPoolMgr.Instance.Recycle(popupTipsPool[i].gameObject);
         }
         popupTipsPool.Clear();

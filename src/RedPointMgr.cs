@@ -95,32 +95,32 @@ public class RedPointMgr : MonoBehaviour
 
         int currentSceneIndex = DecorationManager.Instance.CurrentWorldIndex;
 
-        int t = SaveData.playerData.GetDecoLevelById(currentSceneIndex, 1) + 1;
-        int t2 = SaveData.playerData.GetDecoLevelById(currentSceneIndex, 2) + 1;
-        var a = ScriptableSingleton<WorldSets>.Instance.GetCurrentWorldDecoConfig(1, t);
-        var a2 = ScriptableSingleton<WorldSets>.Instance.GetCurrentWorldDecoConfig(2, t2);
+        int nextLevel = SaveData.playerData.GetDecoLevelById(currentSceneIndex, 1) + 1;
+        int nextLevel2 = SaveData.playerData.GetDecoLevelById(currentSceneIndex, 2) + 1;
+        var deco = ScriptableSingleton<WorldSets>.Instance.GetCurrentWorldDecoConfig(1, nextLevel);
+        var deco2 = ScriptableSingleton<WorldSets>.Instance.GetCurrentWorldDecoConfig(2, nextLevel2);
 
-        if (a != null) {
-            if (a.unlockType == UnlockType.coin) {
+        if (deco != null) {
+            if (deco.unlockType == UnlockType.coin) {
                 // Requires more than the cost, so having exactly the cost does not light the dot.
-                can = a.Cost < SaveData.playerData.Coin;
+                can = deco.Cost < SaveData.playerData.Coin;
             }
-            else if (a.unlockType == UnlockType.gem) {
-                can = a.Cost < SaveData.playerData.Gem;
+            else if (deco.unlockType == UnlockType.gem) {
+                can = deco.Cost < SaveData.playerData.Gem;
             }
-            else if (a.unlockType == UnlockType.ad) {
+            else if (deco.unlockType == UnlockType.ad) {
                 can = true;
             }
         }
 
-        if (a2 != null) {
-            if (a2.unlockType == UnlockType.gem) {
-                can |= a2.Cost < SaveData.playerData.Gem;
+        if (deco2 != null) {
+            if (deco2.unlockType == UnlockType.gem) {
+                can |= deco2.Cost < SaveData.playerData.Gem;
             }
-            else if (a2.unlockType == UnlockType.coin) {
-                can |= a2.Cost < SaveData.playerData.Coin;
+            else if (deco2.unlockType == UnlockType.coin) {
+                can |= deco2.Cost < SaveData.playerData.Coin;
             }
-            else if(a2.unlockType == UnlockType.ad) {
+            else if(deco2.unlockType == UnlockType.ad) {
                 can = true;
             }
         }

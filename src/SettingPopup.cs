@@ -28,28 +28,28 @@ public class SettingPopup : PopupWindowContainer
 
 
     public void OnClickMusic() {
-        int a = SaveData.playerData.musicVolume;
+        int volume = SaveData.playerData.musicVolume;
         // Flips the sign to toggle between 1 and -1; a stored 0 would stay 0 and so could never be
         // toggled.
-        a *= -1;
-        SaveData.playerData.SetMusic(a);
+        volume *= -1;
+        SaveData.playerData.SetMusic(volume);
 
         musicOpen.gameObject.SetActive(SaveData.playerData.musicVolume == 1);
         musicClose.gameObject.SetActive(!(SaveData.playerData.musicVolume == 1));
 
 
-        AudioPlayer.instance.SetMusicVolume(a);
+        AudioPlayer.instance.SetMusicVolume(volume);
 
     }
     public void OnClickEffect() {
-        int a = SaveData.playerData.effectVolume;
-        a *= -1;
-        SaveData.playerData.SetEffect(a);
+        int volume = SaveData.playerData.effectVolume;
+        volume *= -1;
+        SaveData.playerData.SetEffect(volume);
         effectOpen.gameObject.SetActive(SaveData.playerData.effectVolume == 1);
         effectClose.gameObject.SetActive(!(SaveData.playerData.effectVolume == 1));
 
 
-        AudioPlayer.instance.SetEffectVolume(a);
+        AudioPlayer.instance.SetEffectVolume(volume);
 
     }
 

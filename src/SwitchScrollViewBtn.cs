@@ -65,23 +65,23 @@ public class SwitchScrollViewBtn : MonoBehaviour
     /// Shows unlocked count over total, for example "3/10".
     /// </summary>
     void OnUnlockNew() {
-        int a = 0;
-        int b = 0;
+        int unlocked = 0;
+        int total = 0;
         switch (btnType) {
             case IFancyScrollView.ViewType.Role:
-                a = ScriptableSingleton<RoleSets>.Instance.GetUnlockedRoleCount();
-                b = ScriptableSingleton<RoleSets>.Instance.data.Count;
+                unlocked = ScriptableSingleton<RoleSets>.Instance.GetUnlockedRoleCount();
+                total = ScriptableSingleton<RoleSets>.Instance.data.Count;
                 break;
             case IFancyScrollView.ViewType.Cup:
-                a = ScriptableSingleton<CupSets>.Instance.GetUnlockedCupCount();
-                b = ScriptableSingleton<CupSets>.Instance.cupSets.Count;
+                unlocked = ScriptableSingleton<CupSets>.Instance.GetUnlockedCupCount();
+                total = ScriptableSingleton<CupSets>.Instance.cupSets.Count;
                 break;
             case IFancyScrollView.ViewType.Pet:
-                a = ScriptableSingleton<PetSets>.Instance.GetUnlockedPetCount();
-                b = ScriptableSingleton<PetSets>.Instance.petSets.Count;
+                unlocked = ScriptableSingleton<PetSets>.Instance.GetUnlockedPetCount();
+                total = ScriptableSingleton<PetSets>.Instance.petSets.Count;
                 break;
         }
-        proceed.text = string.Format("{0}/{1}", a,b);
+        proceed.text = string.Format("{0}/{1}", unlocked,total);
     }
 
     private void OnDestroy() {
